@@ -1,0 +1,85 @@
+// Stand-in for the BepInEx mod loader: only what DarkMode calls.
+using System.Globalization;
+using System.Reflection;
+using BepInEx.Configuration;
+using IniParser;
+using IniParser.Model;
+using UnityEngine;
+
+namespace BepInEx
+{
+    public class BepInPlugin : Attribute
+    {
+        public string GUID;
+        public Version Version;
+
+        public BepInPlugin(string GUID, string Name, string Version)
+        {
+            this.GUID = GUID;
+            this.Version = new Version(Version);
+        }
+    }
+
+    public record PluginInfo(BepInPlugin Metadata);
+
+    public class BaseUnityPlugin : MonoBehaviour
+    {
+        public PluginInfo Info;
+        public ConfigFile Config;
+
+        public BaseUnityPlugin()
+        {
+            Info = new(GetType().GetCustomAttribute<BepInPlugin>());
+            Config = new ConfigFile("BepInEx/config/" + Info.Metadata.GUID + ".cfg");
+        }
+    }
+}
+
+namespace BepInEx.Configuration
+{
+    public class ConfigEntryBase
+    {
+        public object DefaultValue;
+        public object BoxedValue;
+    }
+
+    public class ConfigEntry<T> : ConfigEntryBase
+    {
+        public T Value
+        {
+            get => (T)BoxedValue;
+            set => BoxedValue = value;
+        }
+    }
+
+    public class ConfigFile : Dictionary<(string, string), ConfigEntryBase>
+    {
+        string path;
+        IniData data;
+
+        public ConfigFile(string path)
+        {
+            this.path = path;
+            data = File.Exists(path) ? new FileIniDataParser().ReadFile(path) : new IniData();
+        }
+
+        public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description = null)
+        {
+            string stored = data[section]?[key];
+            ConfigEntry<T> entry = new() { DefaultValue = defaultValue, BoxedValue = stored == null ? defaultValue : Convert.ChangeType(stored, typeof(T), CultureInfo.InvariantCulture) };
+            this[(section, key)] = entry;
+            return entry;
+        }
+
+        public void Save()
+        {
+            foreach (var ((section, key), entry) in this)
+            {
+                data.Sections.AddSection(section);
+                data[section][key] = Convert.ToString(entry.BoxedValue, CultureInfo.InvariantCulture);
+            }
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            new FileIniDataParser().WriteFile(path, data);
+        }
+    }
+}
