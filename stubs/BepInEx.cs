@@ -8,16 +8,10 @@ using UnityEngine;
 
 namespace BepInEx
 {
-    public class BepInPlugin : Attribute
+    public class BepInPlugin(string GUID, string Name, string Version) : Attribute
     {
-        public string GUID;
-        public Version Version;
-
-        public BepInPlugin(string GUID, string Name, string Version)
-        {
-            this.GUID = GUID;
-            this.Version = new Version(Version);
-        }
+        public string GUID = GUID, Name = Name;
+        public Version Version = new(Version);
     }
 
     public record PluginInfo(BepInPlugin Metadata);
@@ -39,8 +33,7 @@ namespace BepInEx.Configuration
 {
     public class ConfigEntryBase
     {
-        public object DefaultValue;
-        public object BoxedValue;
+        public object DefaultValue, BoxedValue;
     }
 
     public class ConfigEntry<T> : ConfigEntryBase
@@ -52,16 +45,9 @@ namespace BepInEx.Configuration
         }
     }
 
-    public class ConfigFile : Dictionary<(string, string), ConfigEntryBase>
+    public class ConfigFile(string path) : Dictionary<(string, string), ConfigEntryBase>
     {
-        string path;
-        IniData data;
-
-        public ConfigFile(string path)
-        {
-            this.path = path;
-            data = File.Exists(path) ? new FileIniDataParser().ReadFile(path) : new IniData();
-        }
+        IniData data = File.Exists(path) ? new FileIniDataParser().ReadFile(path) : new();
 
         public ConfigEntry<T> Bind<T>(string section, string key, T defaultValue, string description = null)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the game: its GameManager, two scenes, and a start that loads DarkMode as the loader does.
+// Stand-in for the game: its GameManager, two scenes and the start.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

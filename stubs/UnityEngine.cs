@@ -44,7 +44,7 @@ namespace UnityEngine
     {
         public Color backgroundColor;
 
-        public static Camera main => FindObjectsOfType<Camera>(true).FirstOrDefault();
+        public static Camera main => FindObjectsOfType<Camera>(true)[0];
     }
 
     public class Light : Component
@@ -55,7 +55,6 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        // The loaded scene: every GameObject, found by its path from the root.
         public static List<GameObject> scene = new();
         internal Component component;
         string path;
