@@ -10,7 +10,7 @@ namespace BepInEx
 {
     public class BepInPlugin(string GUID, string Name, string Version) : Attribute
     {
-        public string GUID = GUID, Name = Name;
+        public string GUID = GUID;
         public Version Version = new(Version);
     }
 
