@@ -22,6 +22,7 @@ namespace DarkMode
         public static ConfigEntry<float> UIBrightness;
 
         public static Color backgroundColor;
+        static HashSet<Image> dimmed = new();
 
         private void Awake()
         {
@@ -95,9 +96,9 @@ namespace DarkMode
                 images.Do(img =>
                 {
                     float b = UIBrightness.Value;
-                    // An image is skipped only when it is grey with all channels already equal to
+                    // An image is dimmed once, not when it is grey with all channels already equal to
                     // the brightness; 0.92 grey stays 0.92 instead of becoming about 0.85.
-                    if (img.color.r != img.color.g || img.color.g != img.color.b || img.color.b != b)
+                    if (dimmed.Add(img) && (img.color.r != img.color.g || img.color.g != img.color.b || img.color.b != b))
                         img.color *= new Vector4(b, b, b, 1f);
                 });
             }

@@ -24,7 +24,7 @@ namespace BepInEx
         public BaseUnityPlugin()
         {
             Info = new(GetType().GetCustomAttribute<BepInPlugin>());
-            Config = new ConfigFile("BepInEx/config/" + Info.Metadata.GUID + ".cfg");
+            Config = new("BepInEx/config/" + Info.Metadata.GUID + ".cfg");
         }
     }
 }

@@ -17,7 +17,7 @@ public static class Game
         new GameObject("Main Camera").AddComponent<Camera>();
         new GameObject("Light").AddComponent<Light>().intensity = 1.5f;
         new GameObject("Text", new GameObject("SocialMedia", new GameObject("Canvas"))).AddComponent<Text>();
-        new GameObject("White Image").AddComponent<Image>().color = Color.white;
+        new GameObject("Red Image").AddComponent<Image>().color = new(1f, 0f, 0f);
         new GameObject("Grey Image").AddComponent<Image>().color = new Color(0.92f, 0.92f, 0.92f);
     }
 

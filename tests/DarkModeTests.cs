@@ -36,8 +36,9 @@ public class DarkModeTests
         Assert.Equal(Color.white, ColorOf("/Canvas/SocialMedia/Text"));
         Light light = GameObject.Find("/Light").GetComponent<Light>();
         Assert.Equal((1.2f, new Color(0.7f, 0.7f, 1f)), (light.intensity, light.color));
+        GameObject[] menu = [.. GameObject.scene];
+        SceneManager.LoadScene("Level", () => { Game.Level(); GameObject.scene.AddRange(menu); });
         Assert.All(GameObject.FindObjectsOfType<Image>(true), image => Assert.Equal(0.92f, image.color.r));
-        SceneManager.LoadScene("Level", Game.Level);
         Assert.Equal(1f, GameObject.Find("/Directional Light (1)").GetComponent<Light>().intensity);
     }
 
@@ -48,7 +49,7 @@ public class DarkModeTests
         SceneManager.LoadScene("Level", Game.Level);
         Assert.Equal(Color.white, ColorOf("/GameUI/BottomSide/Build Menu/ModifiersText"));
         Assert.NotEqual(Color.white, ColorOf("/GameUI/BottomSide/Build Menu/CostText"));
-        Start("[Config]\nVersion = 1.1.0\n[Background Colour]\nRed = 1\nGreen = 1");
+        Start("[Config]\nVersion = 1.1.0\n[Background Colour]\nGreen = 1");
         SceneManager.LoadScene("Level", Game.Level);
         Assert.NotEqual(Color.white, ColorOf("/GameUI/TopSide/DOTnumbers/Text"));
     }
