@@ -1,4 +1,3 @@
-using DarkMode.Patches;
 using HarmonyLib;
 using System.Linq;
 using UnityEngine;
