@@ -8,7 +8,7 @@ using UnityEngine.UI;
 namespace DarkMode
 {
     //This attribute is required, and lists metadata for your plugin.
-    [BepInPlugin("Dravanor.DarkMode", "DarkMode", "1.1.0")]
+    [BepInPlugin("Dravanor.DarkMode", modName, "1.1.0")]
 
     public class DarkMode : BaseUnityPlugin
     {
