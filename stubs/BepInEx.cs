@@ -1,4 +1,4 @@
-// Stand-in for the BepInEx mod loader: only what DarkMode calls.
+// Stand-in for the BepInEx loader: only what DarkMode calls.
 using System.Globalization;
 using System.Reflection;
 using BepInEx.Configuration;

@@ -1,4 +1,4 @@
-// Stand-in for the game: its GameManager, two scenes and the start.
+// Stand-in for the game: GameManager, two scenes and the start.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,7 +18,7 @@ public static class Game
         new GameObject("Light").AddComponent<Light>().intensity = 1.5f;
         new GameObject("Text", new GameObject("SocialMedia", new GameObject("Canvas"))).AddComponent<Text>();
         new GameObject("Red Image").AddComponent<Image>().color = new(1f, 0f, 0f);
-        new GameObject("Grey Image").AddComponent<Image>().color = new Color(0.92f, 0.92f, 0.92f);
+        new GameObject("Grey Image").AddComponent<Image>().color = new(0.92f, 0.92f, 0.92f);
     }
 
     public static void Level()

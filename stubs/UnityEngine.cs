@@ -115,7 +115,7 @@ namespace UnityEngine.SceneManagement
         {
             GameObject.scene.Clear();
             build();
-            sceneLoaded?.Invoke(new Scene(name), LoadSceneMode.Single);
+            sceneLoaded?.Invoke(new(name), LoadSceneMode.Single);
             GameObject.scene.ForEach(o => Object.Call(o.component, "Start"));
         }
     }
