@@ -95,11 +95,11 @@ namespace DarkMode
                 Image[] images = FindObjectsOfType<Image>(true);
                 images.Do(img =>
                 {
-                    float b = UIBrightness.Value;
+                    float brightness = UIBrightness.Value;
                     // An image is dimmed once, not when it is grey with all channels already equal to
                     // the brightness; 0.92 grey stays 0.92 instead of becoming about 0.85.
-                    if (dimmed.Add(img) && (img.color.r != img.color.g || img.color.g != img.color.b || img.color.b != b))
-                        img.color *= new Vector4(b, b, b, 1f);
+                    if (dimmed.Add(img) && (img.color.r != img.color.g || img.color.g != img.color.b || img.color.b != brightness))
+                        img.color *= new Vector4(brightness, brightness, brightness, 1f);
                 });
             }
         }
